@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Auswertung2019
+{
+    public partial class App : Application
+    {
+    }
+}

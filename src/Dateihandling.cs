@@ -1,0 +1,48 @@
+using Microsoft.Win32;
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows;
+
+namespace Auswertung2019
+{
+    [Serializable]
+    class Dateihandling
+    {
+
+        MainWindow mw;
+        public Dateihandling(MainWindow mw) {
+            this.mw = mw;
+        }
+
+        public void speichern()
+        {
+            Microsoft.Win32.SaveFileDialog saveFileDialog1 = new Microsoft.Win32.SaveFileDialog();
+            saveFileDialog1.Filter = "Unterstützte Dateien (*.bb)|*.bb";
+            if (saveFileDialog1.ShowDialog() == true)
+            {
+                FileStream fs = new FileStream(saveFileDialog1.FileName, FileMode.Create);
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(fs, this);
+                fs.Close();
+                MessageBox.Show("Speichern erfolgreich", "Titel", MessageBoxButton.OK);
+            }
+        }
+
+        public void laden()
+        {
+            Microsoft.Win32.OpenFileDialog openFileDialog1 = new Microsoft.Win32.OpenFileDialog();
+            openFileDialog1.Filter = "Unterstützte Dateien (*.bb)|*.bb|Alle Dateitypen (*.*)|*.*";
+            Dateihandling dateihandling;
+            if (openFileDialog1.ShowDialog() == true)
+            {
+                string file_path = openFileDialog1.FileName;
+                BinaryFormatter bf = new BinaryFormatter();
+                FileStream fs2 = new FileStream(file_path, FileMode.Open);
+                dateihandling = (Dateihandling)bf.Deserialize(fs2);
+                fs2.Close();
+                MessageBox.Show("Wettbewerbsauswertung für " + dateihandling.mw.w.Ort + " geladen.", "Laden erfolgreich", MessageBoxButton.OK);
+            }
+        }
+    }
+}

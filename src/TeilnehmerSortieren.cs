@@ -1,0 +1,10 @@
+namespace Auswertung2019
+{
+    class TeilnehmerSortieren
+    {
+        public TeilnehmerSortieren()
+        {
+
+        }
+    }
+}
