@@ -4,5 +4,9 @@ namespace Auswertung2019
 {
     public partial class App : Application
     {
+        private void Starten(object sender, StartupEventArgs e)
+        {
+            new MainWindow().Show();
+        }
     }
 }

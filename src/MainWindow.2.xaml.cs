@@ -11,8 +11,6 @@ using static System.Math;
 
 namespace Auswertung2019
 {
-    [Serializable]
-
     public partial class MainWindow : ModernWindow
     {
         /// <summary>
@@ -177,15 +175,6 @@ namespace Auswertung2019
             bauF4H.Add(bhfp3n8);
             bauF4H.Add(bhfp3n9);
         }
-
-        private List<TextBox> fp1 = new List<TextBox>();
-        private List<TextBox> fp2 = new List<TextBox>();
-        private List<TextBox> fp3 = new List<TextBox>();
-
-        private List<TextBox> bauF4C = new List<TextBox>();
-        private List<TextBox> bauF4H = new List<TextBox>();
-        private List<TextBlock> bauF4CTxtBlck = new List<TextBlock>();
-        private List<TextBlock> bauF4HTxtBlck = new List<TextBlock>();
 
         //standard ist bau/schub punkte einblenden
         private void bauPunktePanelFuellen(int klasse, bool punkteTeilwettbewerb1 = false)

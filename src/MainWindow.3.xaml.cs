@@ -287,9 +287,8 @@ namespace Auswertung2019
         }
 
         /// <summary>
-        /// Runs when a flight score box changes. An emptied box is set to "0", which changes the
-        /// text again and fires this handler once more, and that second call saves. Saving happens
-        /// only after the start list exists.
+        /// Runs when a score box is left. An emptied box is set to "0" and saved like any other.
+        /// Saving happens only after the start list exists.
         /// </summary>
         private void flugPunkteGeaendert(object sender, EventArgs e) // Flugpunkte geändert
         {
@@ -301,12 +300,9 @@ namespace Auswertung2019
             {
                 textBox.Text = "0";
             }
-            else
+            if (w.StartlisteErstellt == true)
             {
-                if (w.StartlisteErstellt == true)
-                {
-                    punkteSpeichern(teilnehmerEingabeModiSelectionComboBox, teilnehmerEingabeNameComboBox);
-                }
+                punkteSpeichern(teilnehmerEingabeModiSelectionComboBox, teilnehmerEingabeNameComboBox);
             }
         }
 

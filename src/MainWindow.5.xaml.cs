@@ -1,11 +1,12 @@
 using FirstFloor.ModernUI.Windows.Controls;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 using System.Windows.Input;
 using Microsoft.Win32;
-using FirstFloor.ModernUI.Presentation;
 using System.Windows.Markup;
+using System.Windows.Media;
 
 namespace Auswertung2019
 {
@@ -40,7 +41,7 @@ namespace Auswertung2019
         internal TextBlock bauEinsteiger, bau1Teilwettwerb;
 
         /// <summary>
-        /// Builds the whole window in code. Children are added in order, so call order sets layout,
+        /// Builds the whole window in code. Children are added in order, so call order sets the
         /// drawing order and, with no TabIndex set, the Tab order of the score fields.
         /// </summary>
         private void InitializeComponent()
@@ -59,27 +60,30 @@ namespace Auswertung2019
 
             StackPanel wettbewerbLeiste = Hinzufuegen(root, new StackPanel { Orientation = Orientation.Horizontal });
             DockPanel.SetDock(wettbewerbLeiste, Dock.Top);
-            BtnWettbewerbNeu = Knopf(wettbewerbLeiste, BtnWettbewerbNeu_Click);
-            BtnWettbewerbLaden = Knopf(wettbewerbLeiste, BtnWettbewerbLaden_Click);
-            BtnWettbewerbSpeichern = Knopf(wettbewerbLeiste, BtnWettbewerbSpeichern_Click);
-            BtnAktuelleAnsichtDrucken = Knopf(wettbewerbLeiste, BtnAktuelleAnsichtDrucken_Click);
+            BtnWettbewerbNeu = Knopf(wettbewerbLeiste, BtnWettbewerbNeu_Click, "Neuer Wettbewerb");
+            BtnWettbewerbLaden = Knopf(wettbewerbLeiste, BtnWettbewerbLaden_Click, "Wettbewerb laden");
+            BtnWettbewerbSpeichern = Knopf(wettbewerbLeiste, BtnWettbewerbSpeichern_Click, "Wettbewerb speichern");
+            BtnAktuelleAnsichtDrucken = Knopf(wettbewerbLeiste, BtnAktuelleAnsichtDrucken_Click, "Drucken");
 
-            StackPanel navigation = Hinzufuegen(root, new StackPanel { Orientation = Orientation.Horizontal });
-            DockPanel.SetDock(navigation, Dock.Top);
-            ActivButtonCanvas = Hinzufuegen(navigation, new Canvas());
-            BtnHome = Knopf(navigation, BtnHome_Click);
-            BtnTeilnehmer = Knopf(navigation, BtnTeilnehmer_Click);
+            // The handlers move the marker with its Margin to the height of the active page button.
+            Canvas navigation = Hinzufuegen(root, new Canvas { Width = 150, Height = 550 });
+            DockPanel.SetDock(navigation, Dock.Left);
+            ActivButtonCanvas = Hinzufuegen(navigation, new Canvas { Width = 10, Height = 22, Background = Brushes.SteelBlue, Margin = new Thickness(20, 75, 0, 0) });
+            BtnHome = Knopf(navigation, BtnHome_Click, "Home");
+            BtnTeilnehmer = Knopf(navigation, BtnTeilnehmer_Click, "Teilnehmer");
             ImgInsert = new Image();
-            BtnTeilnehmer.Content = ImgInsert;
-            BtnStartliste = Knopf(navigation, BtnStartliste_Click);
+            BtnStartliste = Knopf(navigation, BtnStartliste_Click, "Startliste");
             ImgStart = new Image();
-            BtnStartliste.Content = ImgStart;
-            BtnEingabe = Knopf(navigation, BtnEingabe_Click);
+            BtnEingabe = Knopf(navigation, BtnEingabe_Click, "Punkteeingabe");
             ImgInput = new Image();
-            BtnEingabe.Content = ImgInput;
-            BtnErgebnisliste = Knopf(navigation, BtnErgebnisliste_Click);
+            BtnErgebnisliste = Knopf(navigation, BtnErgebnisliste_Click, "Ergebnisliste");
             ImgResult = new Image();
-            BtnErgebnisliste.Content = ImgResult;
+            Button[] seiten = { BtnHome, BtnTeilnehmer, BtnStartliste, BtnEingabe, BtnErgebnisliste };
+            for (int i = 0; i < seiten.Length; i++)
+            {
+                Platzieren(seiten[i], 35, 75 + 100 * i).Width = 110;
+                seiten[i].IsEnabled = i == 0;
+            }
 
             MainPanel = Hinzufuegen(root, new DockPanel());
             HomePanel = Hinzufuegen(MainPanel, new Canvas());
@@ -90,30 +94,56 @@ namespace Auswertung2019
             TxtBxTeilnehmerNachname = Eingabefeld(TeilnehmerPanel);
             TxtBxTeilnehmerVerband = Eingabefeld(TeilnehmerPanel);
             TxtBxTeilnehmerModell = Eingabefeld(TeilnehmerPanel);
-            CmbBxTeilnehmerKlasse = Hinzufuegen(TeilnehmerPanel, new ComboBox());
+            CmbBxTeilnehmerKlasse = Hinzufuegen(TeilnehmerPanel, new ComboBox { Width = 200 });
             CmbBxTeilnehmerKlasse.Loaded += CmbBxTeilnehmerKlasse_Loaded;
             TxtBoxBaupunkteTeilwettbewerb1 = Eingabefeld(TeilnehmerPanel);
-            BtnTeilnehmerSpeichern = Knopf(TeilnehmerPanel, BtnTeilnehmerSpeichern_Click);
-            BtnTeilnehmerAenderungenVerwerfen = Knopf(TeilnehmerPanel, BtnTeilnehmerAenderungenVerwerfen_Click);
-            BtnTeilnehmerAnzeigen = Knopf(TeilnehmerPanel, BtnTeilnehmerAnzeigen_Click);
-            BtnTeilnehmerLoeschen = Knopf(TeilnehmerPanel, BtnTeilnehmerLoeschen_Click);
-            BtnStartlisteErstellen = Knopf(TeilnehmerPanel, BtnStartlisteErstellen_Click);
-            TxtBxTnAendernAuswahl = Hinzufuegen(TeilnehmerPanel, new TextBlock());
-            ListBoxTeilnehmer = Hinzufuegen(TeilnehmerPanel, new ListBox());
+            string[] beschriftungen = { "Vorname", "Nachname", "Verband", "Modell", "Klasse", "Baupunkte Teilwettbewerb 1" };
+            Control[] felder = { TxtBxTeilnehmerVorname, TxtBxTeilnehmerNachname, TxtBxTeilnehmerVerband, TxtBxTeilnehmerModell, CmbBxTeilnehmerKlasse, TxtBoxBaupunkteTeilwettbewerb1 };
+            for (int i = 0; i < felder.Length; i++)
+            {
+                Platzieren(Hinzufuegen(TeilnehmerPanel, new TextBlock { Text = beschriftungen[i] }), 10, 13 + 30 * i);
+                Platzieren(felder[i], 180, 10 + 30 * i);
+            }
+            BtnTeilnehmerSpeichern = Knopf(TeilnehmerPanel, BtnTeilnehmerSpeichern_Click, "Teilnehmer speichern");
+            BtnTeilnehmerAenderungenVerwerfen = Knopf(TeilnehmerPanel, BtnTeilnehmerAenderungenVerwerfen_Click, "Änderungen verwerfen");
+            BtnTeilnehmerAnzeigen = Knopf(TeilnehmerPanel, BtnTeilnehmerAnzeigen_Click, "Teilnehmer anzeigen");
+            BtnTeilnehmerLoeschen = Knopf(TeilnehmerPanel, BtnTeilnehmerLoeschen_Click, "Teilnehmer löschen");
+            BtnStartlisteErstellen = Knopf(TeilnehmerPanel, BtnStartlisteErstellen_Click, "Startliste erstellen");
+            Platzieren(BtnTeilnehmerSpeichern, 10, 200);
+            Platzieren(BtnTeilnehmerAenderungenVerwerfen, 150, 200);
+            Platzieren(BtnTeilnehmerLoeschen, 290, 200);
+            Platzieren(BtnTeilnehmerAnzeigen, 10, 240);
+            Platzieren(BtnStartlisteErstellen, 150, 240);
+            BtnTeilnehmerAenderungenVerwerfen.Visibility = Visibility.Hidden;
+            BtnTeilnehmerLoeschen.Visibility = Visibility.Hidden;
+            TxtBxTnAendernAuswahl = Hinzufuegen(TeilnehmerPanel, new TextBlock { Text = "Teilnehmer zum Ändern auswählen:" });
+            Platzieren(TxtBxTnAendernAuswahl, 420, 13);
+            ListBoxTeilnehmer = Hinzufuegen(TeilnehmerPanel, new ListBox { Width = 300, Height = 300 });
+            Platzieren(ListBoxTeilnehmer, 420, 40);
             ListBoxTeilnehmer.Loaded += ListBoxTeilnehmer_Loaded;
 
             EingabePanel = Hinzufuegen(MainPanel, new Canvas());
-            PunkteingabeFuer = Hinzufuegen(EingabePanel, new TextBlock());
-            eingabemodi = Hinzufuegen(EingabePanel, new ComboBox());
+            PunkteingabeFuer = Hinzufuegen(EingabePanel, new TextBlock { Text = "Punkteeingabe für" });
+            Platzieren(PunkteingabeFuer, 10, 13);
+            eingabemodi = Hinzufuegen(EingabePanel, new ComboBox { Width = 120 });
+            Platzieren(eingabemodi, 400, 10);
             eingabemodi.Loaded += eingabemodi_Loaded;
             eingabemodi.SelectionChanged += eingabeCbx_SelectionChanged;
-            eingabeTn = Hinzufuegen(EingabePanel, new ComboBox());
+            eingabeTn = Hinzufuegen(EingabePanel, new ComboBox { Width = 250 });
+            Platzieren(eingabeTn, 130, 10);
             eingabeTn.Loaded += eingabeTn_Loaded;
             eingabeTn.SelectionChanged += eingabeCbx_SelectionChanged;
-            PunkteSpeichernAutomatisch = Hinzufuegen(EingabePanel, new TextBlock());
+            PunkteSpeichernAutomatisch = Hinzufuegen(EingabePanel, new TextBlock { Text = "Die Punkte werden automatisch gespeichert!" });
+            Platzieren(PunkteSpeichernAutomatisch, 10, 45);
             Punktrichter1 = Hinzufuegen(EingabePanel, new TextBlock());
             Punktrichter2 = Hinzufuegen(EingabePanel, new TextBlock());
             Punktrichter3 = Hinzufuegen(EingabePanel, new TextBlock());
+            TextBlock[] punktrichter = { Punktrichter1, Punktrichter2, Punktrichter3 };
+            for (int i = 0; i < punktrichter.Length; i++)
+            {
+                punktrichter[i].Text = "Punktrichter " + (i + 1);
+                Platzieren(punktrichter[i], 10, ZeileOben + 3 + ZeilenAbstand * i);
+            }
 
             Flugeingabe = Hinzufuegen(EingabePanel, new Canvas());
             fp1n1 = Punktefeld(Flugeingabe);
@@ -155,9 +185,11 @@ namespace Auswertung2019
             fp3n11 = Punktefeld(Flugeingabe);
             fp3n12 = Punktefeld(Flugeingabe);
             fp3n13 = Punktefeld(Flugeingabe);
-            checkBoxkopfstand = Hinzufuegen(Flugeingabe, new CheckBox());
+            checkBoxkopfstand = Hinzufuegen(Flugeingabe, new CheckBox { Content = "Kopfstand" });
+            Platzieren(checkBoxkopfstand, SpalteLinks, ZeileOben + 3 * ZeilenAbstand + 10);
             checkBoxkopfstand.LostFocus += checkKopfstandPuppe_LostFocus;
-            checkBoxpuppe = Hinzufuegen(Flugeingabe, new CheckBox());
+            checkBoxpuppe = Hinzufuegen(Flugeingabe, new CheckBox { Content = "Puppe nicht sichtbar" });
+            Platzieren(checkBoxpuppe, SpalteLinks + 2 * SpaltenAbstand, ZeileOben + 3 * ZeilenAbstand + 10);
             checkBoxpuppe.LostFocus += checkKopfstandPuppe_LostFocus;
 
             Baueingabe = Hinzufuegen(EingabePanel, new Canvas());
@@ -261,8 +293,10 @@ namespace Auswertung2019
             bhfp3n7 = Punktefeld(BauPunkte);
             bhfp3n8 = Punktefeld(BauPunkte);
             bhfp3n9 = Punktefeld(BauPunkte);
-            bauEinsteiger = Hinzufuegen(Baueingabe, new TextBlock());
-            bau1Teilwettwerb = Hinzufuegen(Baueingabe, new TextBlock());
+            bauEinsteiger = Hinzufuegen(Baueingabe, new TextBlock { Text = "Einsteiger erhalten keine Baupunkte." });
+            Platzieren(bauEinsteiger, SpalteLinks, ZeileOben + 3);
+            bau1Teilwettwerb = Hinzufuegen(Baueingabe, new TextBlock { Text = "Baupunkte aus Teilwettbewerb 1 übernommen." });
+            Platzieren(bau1Teilwettwerb, SpalteLinks, ZeileOben + 3);
 
             StartlistePanel = Hinzufuegen(MainPanel, new Canvas());
             AuswertungPanel = Hinzufuegen(MainPanel, new Canvas());
@@ -278,9 +312,9 @@ namespace Auswertung2019
             return element;
         }
 
-        private Button Knopf(Panel parent, RoutedEventHandler click)
+        private Button Knopf(Panel parent, RoutedEventHandler click, string beschriftung)
         {
-            Button button = Hinzufuegen(parent, new Button());
+            Button button = Hinzufuegen(parent, new Button { Content = beschriftung });
             button.Click += click;
             return button;
         }
@@ -291,7 +325,7 @@ namespace Auswertung2019
         /// </summary>
         private TextBox Eingabefeld(Panel parent)
         {
-            TextBox box = Hinzufuegen(parent, new TextBox());
+            TextBox box = Hinzufuegen(parent, new TextBox { Width = 200 });
             box.GotFocus += TextBox_GotFocus;
             box.PreviewMouseLeftButtonDown += SelectivelyIgnoreMouseButton;
             box.MouseDoubleClick += TextBox_GotFocus;
@@ -305,8 +339,69 @@ namespace Auswertung2019
         private TextBox Punktefeld(Panel parent)
         {
             TextBox box = Eingabefeld(parent);
+            box.Width = 45;
             box.LostFocus += flugPunkteGeaendert;
             return box;
+        }
+
+        /// <summary>
+        /// Sets the position of an element inside its Canvas.
+        /// </summary>
+        private T Platzieren<T>(T element, double links, double oben) where T : UIElement
+        {
+            Canvas.SetLeft(element, links);
+            Canvas.SetTop(element, oben);
+            return element;
+        }
+
+        // Flight and build grids share their rows and columns: one row per judge, one column per
+        // marking item.
+        private const double SpalteLinks = 110, SpaltenAbstand = 85, ZeileOben = 130, ZeilenAbstand = 30;
+
+        /// <summary>
+        /// Places the score boxes that eingabeBoxenInListen put into the lists, row after row, and
+        /// labels the build columns, so it runs once after that.
+        /// </summary>
+        private void punktefelderAnordnen()
+        {
+            felderAnordnen(fp1, 13, 0);
+            felderAnordnen(fp2, 13, 1);
+            felderAnordnen(fp3, 13, 2);
+            felderAnordnen(bauF4C, 13, 0);
+            felderAnordnen(bauF4H, 9, 0);
+            bauBeschriften(bauF4CTxtBlck,
+                new[] { "Maßstabstreue", "Farbgebung", "Markierungen", "Oberfläche und Realismus", "Handwerkliche Ausführung", "Details" },
+                new[] { 0, 3, 5, 7, 9, 11 },
+                new[] { "Seitenansicht", "Vorderansicht", "Draufsicht", "Genauigkeit", "Komplexität", "Genauigkeit", "Komplexität", "Oberfläche", "Realismus", "Qualität", "Komplexität", "Genauigkeit", "Komplexität" });
+            bauBeschriften(bauF4HTxtBlck,
+                new[] { "Maßstabstreue", "Farbgebung und Markierungen", "Handwerkliche Ausführung", "Realismus", "Originalität" },
+                new[] { 0, 3, 5, 7, 8 },
+                new[] { "Seitenansicht", "Vorderansicht", "Draufsicht", "Genauigkeit", "Komplexität", "Qualität", "Komplexität", "", "" });
+        }
+
+        private void felderAnordnen(List<TextBox> felder, int spalten, int ersteZeile)
+        {
+            for (int i = 0; i < felder.Count; i++)
+            {
+                Platzieren(felder[i], SpalteLinks + SpaltenAbstand * (i % spalten), ZeileOben + ZeilenAbstand * (ersteZeile + i / spalten));
+            }
+        }
+
+        /// <summary>
+        /// texte holds the group labels first, then one label per column.
+        /// </summary>
+        private void bauBeschriften(List<TextBlock> texte, string[] gruppen, int[] gruppenSpalten, string[] punkte)
+        {
+            for (int i = 0; i < gruppen.Length; i++)
+            {
+                texte[i].Text = gruppen[i];
+                Platzieren(texte[i], SpalteLinks + SpaltenAbstand * gruppenSpalten[i], ZeileOben - 50);
+            }
+            for (int i = 0; i < punkte.Length; i++)
+            {
+                texte[gruppen.Length + i].Text = punkte[i];
+                Platzieren(texte[gruppen.Length + i], SpalteLinks + SpaltenAbstand * i, ZeileOben - 25);
+            }
         }
     }
 }

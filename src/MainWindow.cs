@@ -29,6 +29,7 @@ namespace Auswertung2019
                 eingabeTn.Visibility = Visibility.Hidden;
 
                 FixedDocument fixedDoc = new FixedDocument();
+                w.berechneGesamtergebnisse();
                 for (int i = 0; i <= 3; i++)
                 {
                     eingabemodi.SelectedIndex = i;
@@ -117,19 +118,20 @@ namespace Auswertung2019
         private void laden()
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            MainWindow neuAus = new MainWindow();
-            neuAus.Show();
-            this.Hide();
 
             dialog.Filter = "Unterstützte Dateien (*.bb)|*.bb|Alle Dateitypen (*.*)|*.*";
 
             if (dialog.ShowDialog() == true)
             {
+                MainWindow neuAus = new MainWindow();
+                neuAus.Show();
+                this.Hide();
 
                 string filePath = dialog.FileName;
                 BinaryFormatter bf = new BinaryFormatter();
                 FileStream fs = new FileStream(filePath, FileMode.Open);
                 neuAus.w = (Wettbewerb)bf.Deserialize(fs);
+                fs.Close();
 
                 MessageBox.Show("Wettbewerbsauswertung für " + neuAus.w.Ort + " geladen.", "Laden erfolgreich", System.Windows.MessageBoxButton.OK);
                 
@@ -306,7 +308,6 @@ namespace Auswertung2019
                         w.teilnehmerNachStartkennzahlSortieren();
 
                         tn1.startkennzahlAendern(w.TnF4C.Last().Startkennzahl + 1);
-                        return;
                     }
                 }
                 MessageBox.Show("Teilnehmer gespeichert.", "Teilnehmereingabe", System.Windows.MessageBoxButton.OK);
@@ -552,6 +553,8 @@ namespace Auswertung2019
             BtnTeilnehmerSpeichern.Content = "Teilnehmer speichern";
             BtnTeilnehmerAenderungenVerwerfen.Visibility = Visibility.Hidden;
             BtnTeilnehmerLoeschen.Visibility = Visibility.Hidden;
+            w.TnAendern = false;
+            w.TnAendernString = "";
             if (w.StartlisteErstellt)
             {
                 startlisteSchreiben();
@@ -615,6 +618,7 @@ namespace Auswertung2019
         private void BtnStartlisteErstellen_Click(object sender, RoutedEventArgs e)
         {
             startlisteSchreiben();
+            cmbBxEingabeTNAktualisieren();
             BtnStartlisteErstellen.Visibility = Visibility.Hidden;
 
             ImgStart.Opacity = 1.0;

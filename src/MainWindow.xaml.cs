@@ -52,9 +52,11 @@ namespace Auswertung2019
             TeilnehmerPanel.Visibility = Visibility.Hidden;
             EingabePanel.Visibility = Visibility.Hidden;
             AuswertungPanel.Visibility = Visibility.Hidden;
+            StartlistePanel.Visibility = Visibility.Hidden;
 
             BtnAktuelleAnsichtDrucken.IsEnabled = false;
             eingabeBoxenInListen();
+            punktefelderAnordnen();
         }
 
         #endregion Constructors
@@ -74,6 +76,8 @@ namespace Auswertung2019
                    "Speichern", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     speichern();
+                    wettbewerbErstellen();
+                    ImgInsert.Opacity = 1;
                 }
                 else
                 {
