@@ -2,6 +2,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -320,9 +321,10 @@ namespace Auswertung2019
                 }
                 else
                 {
-                    // Each text is cleaned by textBoxenNurDouble first. Double.Parse then uses the
-                    // current culture, and it throws if the cleaned text is still not a number.
-                    eintrag[0, i] = Double.Parse(textBoxenNurDouble(fp1.ElementAt(i).Text));
+                    // Each text is cleaned by textBoxenNurDouble first, which writes the decimal mark
+                    // as ".", so it is read with the invariant culture. It throws if the cleaned text
+                    // is still not a number.
+                    eintrag[0, i] = Double.Parse(textBoxenNurDouble(fp1.ElementAt(i).Text), CultureInfo.InvariantCulture);
                 }
             }
 
@@ -334,7 +336,7 @@ namespace Auswertung2019
                 }
                 else
                 {
-                    eintrag[1, i] = Double.Parse(textBoxenNurDouble(fp2.ElementAt(i).Text));
+                    eintrag[1, i] = Double.Parse(textBoxenNurDouble(fp2.ElementAt(i).Text), CultureInfo.InvariantCulture);
                 }
             }
 
@@ -346,7 +348,7 @@ namespace Auswertung2019
                 }
                 else
                 {
-                    eintrag[2, i] = Double.Parse(textBoxenNurDouble(fp3.ElementAt(i).Text));
+                    eintrag[2, i] = Double.Parse(textBoxenNurDouble(fp3.ElementAt(i).Text), CultureInfo.InvariantCulture);
                 }
             }
 
@@ -361,7 +363,8 @@ namespace Auswertung2019
 
         private void startlisteSchreiben()
         {
-            // max adds up 27 for each entrant, but nothing in this method reads it.
+            // max adds up 27 for each entrant and gives the panel its height, as in
+            // ergebnislisteSchreiben.
             double max = 0;
             int i = 1;
             // posY is the vertical pixel position on the canvas. The heading sits at 25, the
@@ -457,6 +460,10 @@ namespace Auswertung2019
                 max += 15 + 12;
             }
 
+            if (max > 550)
+            {
+                StartlistePanel.Height = max;
+            }
 
             // This flag turns on automatic saving in flugPunkteGeaendert. The buttons are enabled
             // only after a start list has been written.

@@ -1,6 +1,7 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Microsoft.Win32;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Printing;
@@ -266,9 +267,9 @@ namespace Auswertung2019
             {
 
                 Teilnehmer tn = w.addTeilnehmer(TxtBxTeilnehmerVorname.Text, TxtBxTeilnehmerNachname.Text, TxtBxTeilnehmerVerband.Text, TxtBxTeilnehmerModell.Text, (byte)CmbBxTeilnehmerKlasse.SelectedIndex);
-                if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text) > 0)
+                if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture) > 0)
                 {
-                    tn.baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text));
+                    tn.baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture));
                 }
                 switch (CmbBxTeilnehmerKlasse.SelectedIndex)
                 {
@@ -368,9 +369,9 @@ namespace Auswertung2019
                     newTn.Verband = TxtBxTeilnehmerVerband.Text;
                     newTn.Klasse = (byte)CmbBxTeilnehmerKlasse.SelectedIndex;
 
-                    if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text) > 0)
+                    if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture) > 0)
                     {
-                        newTn.baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text));
+                        newTn.baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture));
                     }
                     switch (CmbBxTeilnehmerKlasse.SelectedIndex)
                     {
@@ -410,9 +411,9 @@ namespace Auswertung2019
                             w.TnF4C.ElementAt(st[1]).Nachname = TxtBxTeilnehmerNachname.Text;
                             w.TnF4C.ElementAt(st[1]).Modell = TxtBxTeilnehmerModell.Text;
                             w.TnF4C.ElementAt(st[1]).Verband = TxtBxTeilnehmerVerband.Text;
-                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text) > 0)
+                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture) > 0)
                             {
-                                w.TnF4C.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text));
+                                w.TnF4C.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture));
                             }
                             w.TnF4C.ElementAt(st[1]).Klasse = (byte)CmbBxTeilnehmerKlasse.SelectedIndex;
                             break;
@@ -421,9 +422,9 @@ namespace Auswertung2019
                             w.TnF4G.ElementAt(st[1]).Nachname = TxtBxTeilnehmerNachname.Text;
                             w.TnF4G.ElementAt(st[1]).Modell = TxtBxTeilnehmerModell.Text;
                             w.TnF4G.ElementAt(st[1]).Verband = TxtBxTeilnehmerVerband.Text;
-                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text) > 0)
+                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture) > 0)
                             {
-                                w.TnF4G.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text));
+                                w.TnF4G.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture));
                             }
                             w.TnF4G.ElementAt(st[1]).Klasse = (byte)CmbBxTeilnehmerKlasse.SelectedIndex;
                             break;
@@ -432,9 +433,9 @@ namespace Auswertung2019
                             w.TnF4H.ElementAt(st[1]).Nachname = TxtBxTeilnehmerNachname.Text;
                             w.TnF4H.ElementAt(st[1]).Modell = TxtBxTeilnehmerModell.Text;
                             w.TnF4H.ElementAt(st[1]).Verband = TxtBxTeilnehmerVerband.Text;
-                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text) > 0)
+                            if (Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture) > 0)
                             {
-                                w.TnF4H.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text));
+                                w.TnF4H.ElementAt(st[1]).baupunkteUebernehmen(Double.Parse(TxtBoxBaupunkteTeilwettbewerb1.Text, CultureInfo.InvariantCulture));
                             }
                             w.TnF4H.ElementAt(st[1]).Klasse = (byte)CmbBxTeilnehmerKlasse.SelectedIndex;
                             break;
