@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 
@@ -21,10 +22,11 @@ namespace Auswertung2019
             saveFileDialog1.Filter = "Unterstützte Dateien (*.bb)|*.bb";
             if (saveFileDialog1.ShowDialog() == true)
             {
-                FileStream fs = new FileStream(saveFileDialog1.FileName, FileMode.Create);
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Serialize(fs, this);
-                fs.Close();
+                using (FileStream fs = new FileStream(saveFileDialog1.FileName, FileMode.Create))
+                {
+                    BinaryFormatter bf = new BinaryFormatter();
+                    bf.Serialize(fs, mw.w);
+                }
                 MessageBox.Show("Speichern erfolgreich", "Titel", MessageBoxButton.OK);
             }
         }
@@ -33,15 +35,24 @@ namespace Auswertung2019
         {
             Microsoft.Win32.OpenFileDialog openFileDialog1 = new Microsoft.Win32.OpenFileDialog();
             openFileDialog1.Filter = "Unterstützte Dateien (*.bb)|*.bb|Alle Dateitypen (*.*)|*.*";
-            Dateihandling dateihandling;
             if (openFileDialog1.ShowDialog() == true)
             {
                 string file_path = openFileDialog1.FileName;
                 BinaryFormatter bf = new BinaryFormatter();
-                FileStream fs2 = new FileStream(file_path, FileMode.Open);
-                dateihandling = (Dateihandling)bf.Deserialize(fs2);
-                fs2.Close();
-                MessageBox.Show("Wettbewerbsauswertung für " + dateihandling.mw.w.Ort + " geladen.", "Laden erfolgreich", MessageBoxButton.OK);
+                bf.Binder = new WettbewerbBinder();
+                try
+                {
+                    using (FileStream fs2 = new FileStream(file_path, FileMode.Open))
+                    {
+                        mw.w = (Wettbewerb)bf.Deserialize(fs2);
+                    }
+                }
+                catch (SerializationException)
+                {
+                    MessageBox.Show("Die Datei enthält keine Wettbewerbsauswertung.", "Laden fehlgeschlagen", MessageBoxButton.OK);
+                    return;
+                }
+                MessageBox.Show("Wettbewerbsauswertung für " + mw.w.Ort + " geladen.", "Laden erfolgreich", MessageBoxButton.OK);
             }
         }
     }

@@ -3,6 +3,7 @@ using Microsoft.VisualBasic;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -367,7 +368,7 @@ namespace Auswertung2019
                             for(int nr = 0; nr < 13; nr++)
                             {
                                 if (bauF4C.ElementAt<TextBox>(nr).Text == "") return;
-                                punkteFlugFig[0, nr] = Convert.ToDouble(bauF4C.ElementAt(nr).Text);
+                                punkteFlugFig[0, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 13; nr++)
                             {
@@ -376,12 +377,12 @@ namespace Auswertung2019
                                 // at offset 26; reordering the Add calls above changes which judge
                                 // a box is scored for.
                                 if (bauF4C.ElementAt(nr + 13).Text == "") return;
-                                punkteFlugFig[1, nr] = Convert.ToDouble(bauF4C.ElementAt(nr + 13).Text);
+                                punkteFlugFig[1, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr + 13).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 13; nr++)
                             {
                                 if (bauF4C.ElementAt(nr + 26).Text == "") return;
-                                punkteFlugFig[2, nr] = Convert.ToDouble(bauF4C.ElementAt(nr + 26).Text);
+                                punkteFlugFig[2, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr + 26).Text), CultureInfo.InvariantCulture);
                             }
                             break;
                         // F4G reads the same bauF4C boxes as F4C; the class has no construction
@@ -390,24 +391,24 @@ namespace Auswertung2019
                             for (int nr = 0; nr < 13; nr++)
                             {
                                 if (bauF4C.ElementAt(nr).Text == "") return;
-                                punkteFlugFig[0, nr] = Convert.ToDouble(bauF4C.ElementAt(nr).Text);
+                                punkteFlugFig[0, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 13; nr++)
                             {
                                 if (bauF4C.ElementAt(nr + 13).Text == "") return;
-                                punkteFlugFig[1, nr] = Convert.ToDouble(bauF4C.ElementAt(nr + 13).Text);
+                                punkteFlugFig[1, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr + 13).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 13; nr++)
                             {
                                 if (bauF4C.ElementAt(nr + 26).Text == "") return;
-                                punkteFlugFig[2, nr] = Convert.ToDouble(bauF4C.ElementAt(nr + 26).Text);
+                                punkteFlugFig[2, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr + 26).Text), CultureInfo.InvariantCulture);
                             }
                             break;
                         case "4H)":
                             for (int nr = 0; nr < 9; nr++)
                             {
                                 if (bauF4H.ElementAt(nr).Text == "") return;
-                                punkteFlugFig[0, nr] = Convert.ToDouble(bauF4H.ElementAt(nr).Text);
+                                punkteFlugFig[0, nr] = Double.Parse(textBoxenNurDouble(bauF4H.ElementAt(nr).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 9; nr++)
                             {
@@ -415,12 +416,12 @@ namespace Auswertung2019
                                 // bauF4H rows are 9 boxes long, so the offsets here are 9 and 18,
                                 // not 13 and 26. Columns 9 to 12 of each row stay 0 in the 3x13
                                 // array.
-                                punkteFlugFig[1, nr] = Convert.ToDouble(bauF4H.ElementAt(nr + 9).Text);
+                                punkteFlugFig[1, nr] = Double.Parse(textBoxenNurDouble(bauF4H.ElementAt(nr + 9).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 9; nr++)
                             {
                                 if (bauF4H.ElementAt(nr + 18).Text == "") return;
-                                punkteFlugFig[2, nr] = Convert.ToDouble(bauF4H.ElementAt(nr + 18).Text);
+                                punkteFlugFig[2, nr] = Double.Parse(textBoxenNurDouble(bauF4H.ElementAt(nr + 18).Text), CultureInfo.InvariantCulture);
                             }
                             break;
                         // An entry ending in "er)" returns before saving, so this path stores no

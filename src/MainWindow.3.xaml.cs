@@ -322,8 +322,8 @@ namespace Auswertung2019
                 else
                 {
                     // Each text is cleaned by textBoxenNurDouble first, which writes the decimal mark
-                    // as ".", so it is read with the invariant culture. It throws if the cleaned text
-                    // is still not a number.
+                    // as "." and gives "0" for a text that is no number, so it is read with the
+                    // invariant culture.
                     eintrag[0, i] = Double.Parse(textBoxenNurDouble(fp1.ElementAt(i).Text), CultureInfo.InvariantCulture);
                 }
             }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Printing;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using System.Windows.Controls;
@@ -130,9 +131,21 @@ namespace Auswertung2019
 
                 string filePath = dialog.FileName;
                 BinaryFormatter bf = new BinaryFormatter();
-                FileStream fs = new FileStream(filePath, FileMode.Open);
-                neuAus.w = (Wettbewerb)bf.Deserialize(fs);
-                fs.Close();
+                bf.Binder = new WettbewerbBinder();
+                try
+                {
+                    using (FileStream fs = new FileStream(filePath, FileMode.Open))
+                    {
+                        neuAus.w = (Wettbewerb)bf.Deserialize(fs);
+                    }
+                }
+                catch (SerializationException)
+                {
+                    neuAus.Close();
+                    this.Show();
+                    MessageBox.Show("Die Datei enthält keine Wettbewerbsauswertung.", "Laden fehlgeschlagen", System.Windows.MessageBoxButton.OK);
+                    return;
+                }
 
                 MessageBox.Show("Wettbewerbsauswertung für " + neuAus.w.Ort + " geladen.", "Laden erfolgreich", System.Windows.MessageBoxButton.OK);
                 
@@ -488,7 +501,7 @@ namespace Auswertung2019
         private void BtnTeilnehmerLoeschen_Click(object sender, RoutedEventArgs e)
         {
             String teilnehmerName = "";
-            teilnehmerName = TxtBxTeilnehmerVorname.Text + " " + TxtBxTeilnehmerNachname.Text + " (" + CmbBxTeilnehmerKlasse.Text + ")";
+            teilnehmerName = w.TnAendernString;
             int[] st = getKlasseUndTeilnehmerindex(teilnehmerName);
 
             MessageBoxResult res = MessageBox.Show("Möchten Sie den folgenden Teilnehmer löschen? \n \n" + teilnehmerName, "Löschen", System.Windows.MessageBoxButton.YesNo);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -15,7 +16,7 @@ namespace Auswertung2019
     [Serializable()]
     public partial class MainWindow : ModernWindow
     {
-        public Wettbewerb w { get; private set; }
+        public Wettbewerb w { get; internal set; }
 
         #region Fields
 
@@ -303,6 +304,7 @@ namespace Auswertung2019
                     Punktrichter3.Visibility = Visibility.Visible;
                     Baueingabe.Visibility = Visibility.Visible;
 
+                    if (eingabeTn.SelectedItem == null) break;
                     int[] k_und_i = getKlasseUndTeilnehmerindex(Convert.ToString(eingabeTn.SelectedItem));
                     Teilnehmer teilnehmer = w.getTeilnehmer(k_und_i[0], k_und_i[1]);
 
@@ -384,6 +386,11 @@ namespace Auswertung2019
         {
             text = Regex.Replace(text, "[A-Za-z ]", "");
             text = Regex.Replace(text, ",", ".");
+            double zahl;
+            if (!Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out zahl))
+            {
+                text = "0";
+            }
             return text;
         }
 

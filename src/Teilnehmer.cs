@@ -38,6 +38,9 @@ namespace Auswertung2019
         public double[,] Bau { get; private set; }
         public bool[] Kopfstand { get; private set; }
         public bool[] PuppeNichtSichtbar { get; private set; }
+        // One generator for all entrants: one per entrant would be seeded from the clock, and
+        // entrants created in quick succession would draw the same Startkennzahl.
+        private static Random random = new Random();
 
 
 
@@ -57,10 +60,6 @@ namespace Auswertung2019
             Flug2 = new double[3, 13];
             Flug3 = new double[3, 13];
             Bau = new double[3, 13];
-
-            // A fresh Random per entrant is seeded from the clock, so entrants created in quick
-            // succession can draw the same Startkennzahl and the same placeholder total.
-            Random random = new Random();
 
             // Placeholder total between 100 and 999 until berechneGesamtErgebnis overwrites it.
             this.GesamtErgebnis = Convert.ToDouble(random.Next(100, 1000));

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
@@ -174,7 +175,15 @@ namespace Auswertung2019.Tests
             new BinaryFormatter().Serialize(fs, w);
             fs.Close();
             fs = new FileStream(datei, FileMode.Open);
-            Wettbewerb geladen = (Wettbewerb)new BinaryFormatter().Deserialize(fs);
+            Wettbewerb geladen = (Wettbewerb)new BinaryFormatter { Binder = new WettbewerbBinder() }.Deserialize(fs);
+            fs.Close();
+
+            // A file that holds anything but a contest is refused before its objects are built.
+            fs = new FileStream(datei, FileMode.Create);
+            new BinaryFormatter().Serialize(fs, new List<string> { "Musterstadt" });
+            fs.Close();
+            fs = new FileStream(datei, FileMode.Open);
+            Assert.Throws<SerializationException>(() => new BinaryFormatter { Binder = new WettbewerbBinder() }.Deserialize(fs));
             fs.Close();
             File.Delete(datei);
 
