@@ -62,7 +62,7 @@ namespace Auswertung2019
             Bau = new double[3, 13];
 
             // Placeholder total between 100 and 999 until berechneGesamtErgebnis overwrites it.
-            this.GesamtErgebnis = Convert.ToDouble(random.Next(100, 1000));
+            this.GesamtErgebnis = random.Next(100, 1000);
 
             flugKoeffizienten = new int[13];
             flugKoeffizienten[0] = 11;
@@ -197,16 +197,14 @@ namespace Auswertung2019
             {
                 // Each column weight multiplies the sum of the three judges' marks; with all marks
                 // 5, column 0 adds 11 * 15 = 165.
-                Flug1Ergebnis += (double)flugKoeffizienten[wertungsart] * (Flug1[0, wertungsart] + Flug1[1, wertungsart] + Flug1[2, wertungsart]);
+                Flug1Ergebnis += flugKoeffizienten[wertungsart] * (Flug1[0, wertungsart] + Flug1[1, wertungsart] + Flug1[2, wertungsart]);
             }
 
             // Headstand penalty removes 30 percent of column 9's weighted points; judges giving 6,
             // 6 and 6 cost 11 * 5.4 = 59.4.
             if (Kopfstand[0])
             {
-                double kopfstandPunkte = 0.0;
-                kopfstandPunkte = (double)flugKoeffizienten[9] * (Flug1[0, 9] * 0.3 + Flug1[1, 9] * 0.3 + Flug1[2, 9] * 0.3);
-                Flug1Ergebnis -= kopfstandPunkte;
+                Flug1Ergebnis -= flugKoeffizienten[9] * (Flug1[0, 9] * 0.3 + Flug1[1, 9] * 0.3 + Flug1[2, 9] * 0.3);
                 
             }
 
@@ -214,9 +212,7 @@ namespace Auswertung2019
             // reduced result; 500 becomes 450.
             if (PuppeNichtSichtbar[0])
             {
-                double puppenPunktzahl = 0.0;
-                puppenPunktzahl = Flug1Ergebnis / 10.0;
-                Flug1Ergebnis -= puppenPunktzahl;
+                Flug1Ergebnis -= Flug1Ergebnis / 10.0;
                
             }
         }
@@ -227,21 +223,17 @@ namespace Auswertung2019
 
             for (int wertungsart = 0; wertungsart < 13; wertungsart++)
             {
-                Flug2Ergebnis += (double)flugKoeffizienten[wertungsart] * (Flug2[0, wertungsart] + Flug2[1, wertungsart] + Flug2[2, wertungsart]);
+                Flug2Ergebnis += flugKoeffizienten[wertungsart] * (Flug2[0, wertungsart] + Flug2[1, wertungsart] + Flug2[2, wertungsart]);
             }
 
             if (Kopfstand[1])
             {
-                double kopfstandPunkte = 0.0;
-                kopfstandPunkte = (double)flugKoeffizienten[9] * (Flug2[0, 9] * 0.3 + Flug2[1, 9] * 0.3 + Flug2[2, 9] * 0.3);
-                Flug2Ergebnis -= kopfstandPunkte;
+                Flug2Ergebnis -= flugKoeffizienten[9] * (Flug2[0, 9] * 0.3 + Flug2[1, 9] * 0.3 + Flug2[2, 9] * 0.3);
 
             }
             if (PuppeNichtSichtbar[1])
             {
-                double puppenPunktzahl = 0.0;
-                puppenPunktzahl = Flug2Ergebnis * 0.1;
-                Flug2Ergebnis -= puppenPunktzahl;
+                Flug2Ergebnis -= Flug2Ergebnis * 0.1;
             }
         }
 
@@ -251,22 +243,18 @@ namespace Auswertung2019
 
             for (int wertungsart = 0; wertungsart < 13; wertungsart++)
             {
-                Flug3Ergebnis += (double)flugKoeffizienten[wertungsart] * (Flug3[0, wertungsart] + Flug3[1, wertungsart] + Flug3[2, wertungsart]);
+                Flug3Ergebnis += flugKoeffizienten[wertungsart] * (Flug3[0, wertungsart] + Flug3[1, wertungsart] + Flug3[2, wertungsart]);
             }
 
             if (Kopfstand[2])
             {
-                double kopfstandPunkte = 0.0;
-                kopfstandPunkte = (double)flugKoeffizienten[9] * (Flug3[0, 9] * 0.3 + Flug3[1, 9] * 0.3 + Flug3[2, 9] * 0.3);
-                Flug3Ergebnis -= kopfstandPunkte;
+                Flug3Ergebnis -= flugKoeffizienten[9] * (Flug3[0, 9] * 0.3 + Flug3[1, 9] * 0.3 + Flug3[2, 9] * 0.3);
 
             }
 
             if (PuppeNichtSichtbar[2])
             {
-                double puppenPunktzahl = 0.0;
-                puppenPunktzahl = Flug3Ergebnis * 0.1;
-                Flug3Ergebnis -= puppenPunktzahl;
+                Flug3Ergebnis -= Flug3Ergebnis * 0.1;
 
 
             }
@@ -285,7 +273,7 @@ namespace Auswertung2019
 
             for (int wertungsart = 0; wertungsart < 13; wertungsart++)
             {
-                this.BauErgebnis += (double)bauKoeffizienten[wertungsart] * (Bau[0, wertungsart] + Bau[1, wertungsart] + Bau[2, wertungsart]);
+                this.BauErgebnis += bauKoeffizienten[wertungsart] * (Bau[0, wertungsart] + Bau[1, wertungsart] + Bau[2, wertungsart]);
             }
         }
 
@@ -295,7 +283,7 @@ namespace Auswertung2019
         /// </summary>
         public void berechneGesamtErgebnis()
         {
-                List<double> normalisierteErgebnisse = new List<double>();
+            List<double> normalisierteErgebnisse = new List<double>();
             double schlechtestesErgebnis = 0.0;
             // Reads the scaled values, so it gives the right total only after
             // normalisiertePunkteSpeichern has run.
@@ -317,8 +305,7 @@ namespace Auswertung2019
 
             // Flights 800, 900, 700 and build 950 give 800 + 900 + 700 + 950 - 700 = 2450.
             GesamtErgebnis = Flug1ErgebnisNormalisiert + Flug2ErgebnisNormalisiert + Flug3ErgebnisNormalisiert + BauErgebnisNormalisiert - schlechtestesErgebnis;
-        
-    }
+        }
 
         /// <summary>
         /// Scales each result to the class best: flights to 1000, build to 1000 or to 500 in class

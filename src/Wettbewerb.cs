@@ -33,12 +33,11 @@ namespace Auswertung2019
         public bool TnAendern { get => tnAendern; set => tnAendern = value; }
         public string TnAendernString { get => tnAendernString; set => tnAendernString = value; }
 
-        public Wettbewerb(string o)
+        public Wettbewerb(string ort)
         {
-            this.Ort = o;
-            DateTime time = DateTime.Now;
+            this.Ort = ort;
             // The year comes from the clock when the contest is created, not when it is held.
-            this.Jahr = time.Year;
+            this.Jahr = DateTime.Now.Year;
         }
 
         /// <summary>
