@@ -37,12 +37,11 @@ namespace Auswertung2019
             openFileDialog1.Filter = "Unterstützte Dateien (*.bb)|*.bb|Alle Dateitypen (*.*)|*.*";
             if (openFileDialog1.ShowDialog() == true)
             {
-                string file_path = openFileDialog1.FileName;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new WettbewerbBinder();
                 try
                 {
-                    using (FileStream fs2 = new FileStream(file_path, FileMode.Open))
+                    using (FileStream fs2 = new FileStream(openFileDialog1.FileName, FileMode.Open))
                     {
                         mw.w = (Wettbewerb)bf.Deserialize(fs2);
                     }

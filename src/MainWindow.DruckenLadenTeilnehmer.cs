@@ -108,7 +108,6 @@ namespace Auswertung2019
             string xaml = XamlWriter.Save(EingabePanel);
             System.Windows.UIElement rrr = XamlReader.Parse(xaml) as UIElement;
 
-            FixedDocument fixedDoc = new FixedDocument();
             FixedPage page = new FixedPage();
             page.Children.Add(rrr);
             PageContent pageContent = new PageContent();
@@ -129,12 +128,11 @@ namespace Auswertung2019
                 neuAus.Show();
                 this.Hide();
 
-                string filePath = dialog.FileName;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new WettbewerbBinder();
                 try
                 {
-                    using (FileStream fs = new FileStream(filePath, FileMode.Open))
+                    using (FileStream fs = new FileStream(dialog.FileName, FileMode.Open))
                     {
                         neuAus.w = (Wettbewerb)bf.Deserialize(fs);
                     }
@@ -222,8 +220,7 @@ namespace Auswertung2019
             int[] result = new int[2];
             foreach (Teilnehmer t in w.TnF4C)
             {
-                String klasseNameAlsText = klasseUebersetzen(t);
-                if (t.Vorname + " " + t.Nachname + " (" + klasseNameAlsText + ")" == teilnehmerBezeichnung)
+                if (t.Vorname + " " + t.Nachname + " (" + klasseUebersetzen(t) + ")" == teilnehmerBezeichnung)
                 {
                     tnIndex = counter;
                     klasse = 0;
@@ -233,8 +230,7 @@ namespace Auswertung2019
             counter = 0;
             foreach (Teilnehmer t in w.TnF4G)
             {
-                String klasseNameAlsText = klasseUebersetzen(t);
-                if (t.Vorname + " " + t.Nachname + " (" + klasseNameAlsText + ")" == teilnehmerBezeichnung)
+                if (t.Vorname + " " + t.Nachname + " (" + klasseUebersetzen(t) + ")" == teilnehmerBezeichnung)
                 {
                     tnIndex = counter;
                     klasse = 1;
@@ -244,8 +240,7 @@ namespace Auswertung2019
             counter = 0;
             foreach (Teilnehmer t in w.TnF4H)
             {
-                String klasseNameAlsText = klasseUebersetzen(t);
-                if (t.Vorname + " " + t.Nachname + " (" + klasseNameAlsText + ")" == teilnehmerBezeichnung)
+                if (t.Vorname + " " + t.Nachname + " (" + klasseUebersetzen(t) + ")" == teilnehmerBezeichnung)
                 {
                     tnIndex = counter;
                     klasse = 2;
@@ -255,8 +250,7 @@ namespace Auswertung2019
             counter = 0;
             foreach (Teilnehmer t in w.TnEinsteiger)
             {
-                String klasseNameAlsText = klasseUebersetzen(t);
-                if (t.Vorname + " " + t.Nachname + " (" + klasseNameAlsText + ")" == teilnehmerBezeichnung)
+                if (t.Vorname + " " + t.Nachname + " (" + klasseUebersetzen(t) + ")" == teilnehmerBezeichnung)
                 {
                     tnIndex = counter;
                     klasse = 3;
@@ -314,8 +308,7 @@ namespace Auswertung2019
 
                 if (w.StartlisteErstellt)
                 {
-                    byte k = tn.Klasse;
-                    if (k == 0)
+                    if (tn.Klasse == 0)
                     {
                         Teilnehmer tn1 = w.TnF4C.Last();
 
@@ -500,8 +493,7 @@ namespace Auswertung2019
 
         private void BtnTeilnehmerLoeschen_Click(object sender, RoutedEventArgs e)
         {
-            String teilnehmerName = "";
-            teilnehmerName = w.TnAendernString;
+            String teilnehmerName = w.TnAendernString;
             int[] st = getKlasseUndTeilnehmerindex(teilnehmerName);
 
             MessageBoxResult res = MessageBox.Show("Möchten Sie den folgenden Teilnehmer löschen? \n \n" + teilnehmerName, "Löschen", System.Windows.MessageBoxButton.YesNo);

@@ -123,13 +123,13 @@ namespace Auswertung2019
             tbRang.Text = Convert.ToString(index);
             Canvas.SetLeft(tbVorname, 60);
             Canvas.SetTop(tbVorname, posY);
-            tbVorname.Text = Convert.ToString(t.Vorname);
+            tbVorname.Text = t.Vorname;
             Canvas.SetLeft(tbNachname, 210);
             Canvas.SetTop(tbNachname, posY);
-            tbNachname.Text = Convert.ToString(t.Nachname);
+            tbNachname.Text = t.Nachname;
             Canvas.SetLeft(tbModell, 360);
             Canvas.SetTop(tbModell, posY);
-            tbModell.Text = Convert.ToString(t.Modell);
+            tbModell.Text = t.Modell;
             Canvas.SetLeft(tbFlug1, 525);
             Canvas.SetTop(tbFlug1, posY);
             // Convert.ToString formats numbers with the current culture, so decimal separators

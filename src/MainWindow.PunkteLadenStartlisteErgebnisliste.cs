@@ -390,25 +390,25 @@ namespace Auswertung2019
 
             Canvas.SetLeft(tbStartnnr, 10);
             Canvas.SetTop(tbStartnnr, posY);
-            tbStartnnr.Text = Convert.ToString("StartNr");
+            tbStartnnr.Text = "StartNr";
 
             // These column x positions (10, 60, 210, 360, 510) must match the ones in
             // schreibeStartlisteZeile, or the rows will not line up under the titles.
             Canvas.SetLeft(ueberVorname, 60);
             Canvas.SetTop(ueberVorname, posY);
-            ueberVorname.Text = Convert.ToString("Vorname");
+            ueberVorname.Text = "Vorname";
 
             Canvas.SetLeft(ueberNachname, 210);
             Canvas.SetTop(ueberNachname, posY);
-            ueberNachname.Text = Convert.ToString("Nachname");
+            ueberNachname.Text = "Nachname";
 
             Canvas.SetLeft(ueberModell, 360);
             Canvas.SetTop(ueberModell, posY);
-            ueberModell.Text = Convert.ToString("Modell");
+            ueberModell.Text = "Modell";
 
             Canvas.SetLeft(ueberKlasse, 510);
             Canvas.SetTop(ueberKlasse, posY);
-            ueberKlasse.Text = Convert.ToString("Klasse");
+            ueberKlasse.Text = "Klasse";
 
             StartlistePanel.Children.Add(textBlock);
             StartlistePanel.Children.Add(tbStartnnr);
@@ -491,19 +491,19 @@ namespace Auswertung2019
 
             Canvas.SetLeft(tbox2, 60);
             Canvas.SetTop(tbox2, posY);
-            tbox2.Text = Convert.ToString(t.Vorname);
+            tbox2.Text = t.Vorname;
 
             Canvas.SetLeft(tbox3, 210);
             Canvas.SetTop(tbox3, posY);
-            tbox3.Text = Convert.ToString(t.Nachname);
+            tbox3.Text = t.Nachname;
 
             Canvas.SetLeft(tbox4, 360);
             Canvas.SetTop(tbox4, posY);
-            tbox4.Text = Convert.ToString(t.Modell);
+            tbox4.Text = t.Modell;
 
             Canvas.SetLeft(tbox5, 510);
             Canvas.SetTop(tbox5, posY);
-            tbox5.Text = Convert.ToString(klasseUebersetzen(t));
+            tbox5.Text = klasseUebersetzen(t);
 
             StartlistePanel.Children.Add(tbox1);
             StartlistePanel.Children.Add(tbox2);
@@ -564,8 +564,7 @@ namespace Auswertung2019
             // pixels lower.
             if (TnF4Csorted.Count != 0)
             {
-                string text = "Ergebnisse der Klasse F4C";
-                ergebnislisteUeberschriftSchreiben(text, posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4C", posX, posY);
                 posY = posY + 53;
                 posX = posX + 91;
             }
@@ -586,8 +585,7 @@ namespace Auswertung2019
 
             if (TnF4Gsorted.Count != 0)
             {
-                string text2 = "Ergebnisse der Klasse F4G";
-                ergebnislisteUeberschriftSchreiben(text2, posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4G", posX, posY);
                 posY = posY + 53;
                 posX = posX + 91;
             }
@@ -605,8 +603,7 @@ namespace Auswertung2019
 
             if (TnF4Hsorted.Count != 0)
             {
-                string text3 = "Ergebnisse der Klasse F4H";
-                ergebnislisteUeberschriftSchreiben(text3, posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4H", posX, posY);
                 posY = posY + 53;
                 posX = posX + 91;
             }
@@ -624,8 +621,7 @@ namespace Auswertung2019
 
             if (TnEinsteigersorted.Count != 0)
             {
-                string text4 = "Ergebnisse der Klasse Einsteiger";
-                ergebnislisteUeberschriftSchreiben(text4, posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse Einsteiger", posX, posY);
                 posY = posY + 53;
                 posX = posX + 91;
             }

@@ -367,7 +367,7 @@ namespace Auswertung2019
                         case "4C)":
                             for(int nr = 0; nr < 13; nr++)
                             {
-                                if (bauF4C.ElementAt<TextBox>(nr).Text == "") return;
+                                if (bauF4C.ElementAt(nr).Text == "") return;
                                 punkteFlugFig[0, nr] = Double.Parse(textBoxenNurDouble(bauF4C.ElementAt(nr).Text), CultureInfo.InvariantCulture);
                             }
                             for (int nr = 0; nr < 13; nr++)

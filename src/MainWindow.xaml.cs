@@ -340,14 +340,12 @@ namespace Auswertung2019
         public void cmbBxEingabeTNAktualisieren()
         {
             List<String> itemNamenL = new List<String>();
-            String teilnehmerKlasse = "";
 
             if (w.TnF4C != null)
             {
                 foreach (Teilnehmer item in w.TnF4C)
                 {
-                    teilnehmerKlasse = klasseUebersetzen(item);
-                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + teilnehmerKlasse + ")");
+                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + klasseUebersetzen(item) + ")");
                 }
             }
 
@@ -355,8 +353,7 @@ namespace Auswertung2019
             {
                 foreach (Teilnehmer item in w.TnF4G)
                 {
-                    teilnehmerKlasse = klasseUebersetzen(item);
-                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + teilnehmerKlasse + ")");
+                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + klasseUebersetzen(item) + ")");
                 }
             }
 
@@ -364,8 +361,7 @@ namespace Auswertung2019
             {
                 foreach (Teilnehmer item in w.TnF4H)
                 {
-                    teilnehmerKlasse = klasseUebersetzen(item);
-                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + teilnehmerKlasse + ")");
+                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + klasseUebersetzen(item) + ")");
                 }
             }
 
@@ -373,8 +369,7 @@ namespace Auswertung2019
             {
                 foreach (Teilnehmer item in w.TnEinsteiger)
                 {
-                    teilnehmerKlasse = klasseUebersetzen(item);
-                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + teilnehmerKlasse + ")");
+                    itemNamenL.Add(item.Vorname + " " + item.Nachname + " (" + klasseUebersetzen(item) + ")");
                 }
             }
 
