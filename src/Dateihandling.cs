@@ -41,9 +41,9 @@ namespace Auswertung2019
                 bf.Binder = new WettbewerbBinder();
                 try
                 {
-                    using (FileStream fs2 = new FileStream(openFileDialog1.FileName, FileMode.Open))
+                    using (FileStream fs = new FileStream(openFileDialog1.FileName, FileMode.Open))
                     {
-                        mw.w = (Wettbewerb)bf.Deserialize(fs2);
+                        mw.w = (Wettbewerb)bf.Deserialize(fs);
                     }
                 }
                 catch (SerializationException)

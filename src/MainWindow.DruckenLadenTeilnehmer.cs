@@ -106,10 +106,10 @@ namespace Auswertung2019
         private PageContent pageContentEinzelergebnisse()
         {
             string xaml = XamlWriter.Save(EingabePanel);
-            System.Windows.UIElement rrr = XamlReader.Parse(xaml) as UIElement;
+            System.Windows.UIElement kopie = XamlReader.Parse(xaml) as UIElement;
 
             FixedPage page = new FixedPage();
-            page.Children.Add(rrr);
+            page.Children.Add(kopie);
             PageContent pageContent = new PageContent();
             ((IAddChild)pageContent).AddChild(page);
             return pageContent;

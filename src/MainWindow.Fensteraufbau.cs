@@ -38,7 +38,7 @@ namespace Auswertung2019
         internal TextBox bhfp1n1, bhfp1n2, bhfp1n3, bhfp1n4, bhfp1n5, bhfp1n6, bhfp1n7, bhfp1n8, bhfp1n9;
         internal TextBox bhfp2n1, bhfp2n2, bhfp2n3, bhfp2n4, bhfp2n5, bhfp2n6, bhfp2n7, bhfp2n8, bhfp2n9;
         internal TextBox bhfp3n1, bhfp3n2, bhfp3n3, bhfp3n4, bhfp3n5, bhfp3n6, bhfp3n7, bhfp3n8, bhfp3n9;
-        internal TextBlock bauEinsteiger, bau1Teilwettwerb;
+        internal TextBlock bauEinsteiger, bau1Teilwettbewerb;
 
         /// <summary>
         /// Builds the whole window in code. Children are added in order, so call order sets the
@@ -295,8 +295,8 @@ namespace Auswertung2019
             bhfp3n9 = Punktefeld(BauPunkte);
             bauEinsteiger = Hinzufuegen(Baueingabe, new TextBlock { Text = "Einsteiger erhalten keine Baupunkte." });
             Platzieren(bauEinsteiger, SpalteLinks, ZeileOben + 3);
-            bau1Teilwettwerb = Hinzufuegen(Baueingabe, new TextBlock { Text = "Baupunkte aus Teilwettbewerb 1 übernommen." });
-            Platzieren(bau1Teilwettwerb, SpalteLinks, ZeileOben + 3);
+            bau1Teilwettbewerb = Hinzufuegen(Baueingabe, new TextBlock { Text = "Baupunkte aus Teilwettbewerb 1 übernommen." });
+            Platzieren(bau1Teilwettbewerb, SpalteLinks, ZeileOben + 3);
 
             StartlistePanel = Hinzufuegen(MainPanel, new Canvas());
             AuswertungPanel = Hinzufuegen(MainPanel, new Canvas());

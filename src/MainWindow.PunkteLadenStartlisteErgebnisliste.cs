@@ -26,46 +26,46 @@ namespace Auswertung2019
             // If the entrant list has no items, there is nobody to look up, so nothing is loaded.
             if (eingabeTn.HasItems)
             {
-                int[] line;
+                int[] klasseUndIndex;
 
-                // The fresh 3 by 13 array is only a fallback. It stays all zeros when line[0]
-                // matches no class case, and then every field shows 0.
+                // The fresh 3 by 13 array is only a fallback. It stays all zeros when
+                // klasseUndIndex[0] matches no class case, and then every field shows 0.
                 double[,] fp = new double[3, 13];
 
                 switch (art)
                 {
                     case 0: // 1. Flug
 
-                        // line[0] is the class, with 0 for F4C, 1 for F4G, 2 for F4H and 3 for
-                        // Einsteiger. line[1] is the entrant's position inside that class list.
-                        // That index is used directly with ElementAt, so it has to be in range for
-                        // the list, or the call throws.
-                        line = getKlasseUndTeilnehmerindex(itemCmbBx);
+                        // klasseUndIndex[0] is the class, with 0 for F4C, 1 for F4G, 2 for F4H and 3
+                        // for Einsteiger. klasseUndIndex[1] is the entrant's position inside that class
+                        // list. That index is used directly with ElementAt, so it has to be in range
+                        // for the list, or the call throws.
+                        klasseUndIndex = getKlasseUndTeilnehmerindex(itemCmbBx);
 
-                        switch (line[0])
+                        switch (klasseUndIndex[0])
                         {
                             case 0:
-                                fp = w.TnF4C.ElementAt(line[1]).Flug1;
+                                fp = w.TnF4C.ElementAt(klasseUndIndex[1]).Flug1;
                                 // The Kopfstand and PuppeNichtSichtbar arrays are indexed by
                                 // flight, so flight 1 reads entry 0. The checkboxes are set from
                                 // the same entrant as the scores.
-                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(line[1]).Kopfstand[0];
-                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(line[1]).PuppeNichtSichtbar[0];
+                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).Kopfstand[0];
+                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[0];
                                 break;
                             case 1:
-                                fp = w.TnF4G.ElementAt(line[1]).Flug1;
-                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(line[1]).Kopfstand[0];
-                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(line[1]).PuppeNichtSichtbar[0];
+                                fp = w.TnF4G.ElementAt(klasseUndIndex[1]).Flug1;
+                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).Kopfstand[0];
+                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[0];
                                 break;
                             case 2:
-                                fp = w.TnF4H.ElementAt(line[1]).Flug1;
-                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(line[1]).Kopfstand[0];
-                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(line[1]).PuppeNichtSichtbar[0];
+                                fp = w.TnF4H.ElementAt(klasseUndIndex[1]).Flug1;
+                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).Kopfstand[0];
+                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[0];
                                 break;
                             case 3:
-                                fp = w.TnEinsteiger.ElementAt(line[1]).Flug1;
-                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(line[1]).Kopfstand[0];
-                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(line[1]).PuppeNichtSichtbar[0];
+                                fp = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Flug1;
+                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Kopfstand[0];
+                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[0];
                                 break;
                         }
 
@@ -92,31 +92,31 @@ namespace Auswertung2019
 
                     case 1: // 2. Flug
 
-                        line = getKlasseUndTeilnehmerindex(itemCmbBx);
+                        klasseUndIndex = getKlasseUndTeilnehmerindex(itemCmbBx);
 
-                        switch (line[0])
+                        switch (klasseUndIndex[0])
                         {
                             case 0:
-                                fp = w.TnF4C.ElementAt(line[1]).Flug2;
+                                fp = w.TnF4C.ElementAt(klasseUndIndex[1]).Flug2;
                                 // Flight 2 reads entry 1 of the flag arrays and the Flug2 matrix.
                                 // Apart from that it matches flight 1.
-                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(line[1]).Kopfstand[1];
-                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(line[1]).PuppeNichtSichtbar[1];
+                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).Kopfstand[1];
+                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[1];
                                 break;
                             case 1:
-                                fp = w.TnF4G.ElementAt(line[1]).Flug2;
-                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(line[1]).Kopfstand[1];
-                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(line[1]).PuppeNichtSichtbar[1];
+                                fp = w.TnF4G.ElementAt(klasseUndIndex[1]).Flug2;
+                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).Kopfstand[1];
+                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[1];
                                 break;
                             case 2:
-                                fp = w.TnF4H.ElementAt(line[1]).Flug2;
-                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(line[1]).Kopfstand[1];
-                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(line[1]).PuppeNichtSichtbar[1];
+                                fp = w.TnF4H.ElementAt(klasseUndIndex[1]).Flug2;
+                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).Kopfstand[1];
+                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[1];
                                 break;
                             case 3:
-                                fp = w.TnEinsteiger.ElementAt(line[1]).Flug2;
-                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(line[1]).Kopfstand[1];
-                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(line[1]).PuppeNichtSichtbar[1];
+                                fp = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Flug2;
+                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Kopfstand[1];
+                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[1];
                                 break;
                         }
 
@@ -139,30 +139,30 @@ namespace Auswertung2019
 
                     case 2: // 3. Flug
 
-                        line = getKlasseUndTeilnehmerindex(itemCmbBx);
+                        klasseUndIndex = getKlasseUndTeilnehmerindex(itemCmbBx);
 
-                        switch (line[0])
+                        switch (klasseUndIndex[0])
                         {
                             case 0:
-                                fp = w.TnF4C.ElementAt(line[1]).Flug3;
+                                fp = w.TnF4C.ElementAt(klasseUndIndex[1]).Flug3;
                                 // Flight 3 reads entry 2 of the flag arrays and the Flug3 matrix.
-                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(line[1]).Kopfstand[2];
-                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(line[1]).PuppeNichtSichtbar[2];
+                                checkBoxkopfstand.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).Kopfstand[2];
+                                checkBoxpuppe.IsChecked = w.TnF4C.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[2];
                                 break;
                             case 1:
-                                fp = w.TnF4G.ElementAt(line[1]).Flug3;
-                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(line[1]).Kopfstand[2];
-                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(line[1]).PuppeNichtSichtbar[2];
+                                fp = w.TnF4G.ElementAt(klasseUndIndex[1]).Flug3;
+                                checkBoxkopfstand.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).Kopfstand[2];
+                                checkBoxpuppe.IsChecked = w.TnF4G.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[2];
                                 break;
                             case 2:
-                                fp = w.TnF4H.ElementAt(line[1]).Flug3;
-                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(line[1]).Kopfstand[2];
-                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(line[1]).PuppeNichtSichtbar[2];
+                                fp = w.TnF4H.ElementAt(klasseUndIndex[1]).Flug3;
+                                checkBoxkopfstand.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).Kopfstand[2];
+                                checkBoxpuppe.IsChecked = w.TnF4H.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[2];
                                 break;
                             case 3:
-                                fp = w.TnEinsteiger.ElementAt(line[1]).Flug3;
-                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(line[1]).Kopfstand[2];
-                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(line[1]).PuppeNichtSichtbar[2];
+                                fp = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Flug3;
+                                checkBoxkopfstand.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Kopfstand[2];
+                                checkBoxpuppe.IsChecked = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).PuppeNichtSichtbar[2];
                                 break;
                         }
 
@@ -185,33 +185,33 @@ namespace Auswertung2019
 
                     case 3: // Baubewertung
 
-                        line = getKlasseUndTeilnehmerindex(itemCmbBx);
+                        klasseUndIndex = getKlasseUndTeilnehmerindex(itemCmbBx);
 
                         // The build matrix also has 3 judge rows. Only F4C and F4G use all 13
                         // columns. F4H uses the first 9.
                         double[,] pBau = new double[3, 13];
 
-                        switch (line[0])
+                        switch (klasseUndIndex[0])
                         {
                             case 0:
-                                pBau = w.TnF4C.ElementAt(line[1]).Bau;
+                                pBau = w.TnF4C.ElementAt(klasseUndIndex[1]).Bau;
                                 break;
                             case 1:
-                                pBau = w.TnF4G.ElementAt(line[1]).Bau;
+                                pBau = w.TnF4G.ElementAt(klasseUndIndex[1]).Bau;
                                 break;
                             case 2:
-                                pBau = w.TnF4H.ElementAt(line[1]).Bau;
+                                pBau = w.TnF4H.ElementAt(klasseUndIndex[1]).Bau;
                                 break;
                             case 3:
-                                pBau = w.TnEinsteiger.ElementAt(line[1]).Bau;
+                                pBau = w.TnEinsteiger.ElementAt(klasseUndIndex[1]).Bau;
                                 break;
                         }
 
                         // The class is taken from the last three characters of the shown entry
-                        // text, not from line[0]. For example, "Max Muster (F4C)" ends in "4C)".
-                        // The text must be at least 3 characters long, or Substring throws.
-                        string lastLetter = Convert.ToString(eingabeTn.SelectedItem).Substring(Convert.ToString(eingabeTn.SelectedItem).Length - 3);
-                        switch (lastLetter)
+                        // text, not from klasseUndIndex[0]. For example, "Max Muster (F4C)" ends in
+                        // "4C)". The text must be at least 3 characters long, or Substring throws.
+                        string klassenEndung = Convert.ToString(eingabeTn.SelectedItem).Substring(Convert.ToString(eingabeTn.SelectedItem).Length - 3);
+                        switch (klassenEndung)
                         {
                             case "4C)":
 
@@ -363,16 +363,16 @@ namespace Auswertung2019
 
         private void startlisteSchreiben()
         {
-            // max adds up 27 for each entrant and gives the panel its height, as in
+            // hoehe adds up 27 for each entrant and gives the panel its height, as in
             // ergebnislisteSchreiben.
-            double max = 0;
+            double hoehe = 0;
             int i = 1;
             // posY is the vertical pixel position on the canvas. The heading sits at 25, the
             // column titles at 75, and the entrant rows start at 100.
             int posY = 75;
 
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            System.Windows.Controls.TextBlock tbStartnnr = new System.Windows.Controls.TextBlock();
+            System.Windows.Controls.TextBlock tbStartnr = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock ueberVorname = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock ueberNachname = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock ueberModell = new System.Windows.Controls.TextBlock();
@@ -388,9 +388,9 @@ namespace Auswertung2019
             textBlock.Name = "txtBxStartliste";
             textBlock.Text = "Startliste für den Wettbewerb in " + w.Ort + " " + w.Jahr;
 
-            Canvas.SetLeft(tbStartnnr, 10);
-            Canvas.SetTop(tbStartnnr, posY);
-            tbStartnnr.Text = "StartNr";
+            Canvas.SetLeft(tbStartnr, 10);
+            Canvas.SetTop(tbStartnr, posY);
+            tbStartnr.Text = "StartNr";
 
             // These column x positions (10, 60, 210, 360, 510) must match the ones in
             // schreibeStartlisteZeile, or the rows will not line up under the titles.
@@ -411,7 +411,7 @@ namespace Auswertung2019
             ueberKlasse.Text = "Klasse";
 
             StartlistePanel.Children.Add(textBlock);
-            StartlistePanel.Children.Add(tbStartnnr);
+            StartlistePanel.Children.Add(tbStartnr);
             StartlistePanel.Children.Add(ueberVorname);
             StartlistePanel.Children.Add(ueberNachname);
             StartlistePanel.Children.Add(ueberModell);
@@ -433,7 +433,7 @@ namespace Auswertung2019
                 schreibeStartlisteZeile(item, posY, i);
                 i++;
                 posY += 15;
-                max += 15 + 12;
+                hoehe += 15 + 12;
             }
 
             foreach (var item in w.TnF4G)
@@ -441,7 +441,7 @@ namespace Auswertung2019
                 schreibeStartlisteZeile(item, posY, i);
                 i++;
                 posY += 15;
-                max += 15 + 12;
+                hoehe += 15 + 12;
             }
 
             foreach (var item in w.TnF4H)
@@ -449,7 +449,7 @@ namespace Auswertung2019
                 schreibeStartlisteZeile(item, posY, i);
                 i++;
                 posY += 15;
-                max += 15 + 12;
+                hoehe += 15 + 12;
             }
 
             foreach (var item in w.TnEinsteiger)
@@ -457,12 +457,12 @@ namespace Auswertung2019
                 schreibeStartlisteZeile(item, posY, i);
                 i++;
                 posY += 15;
-                max += 15 + 12;
+                hoehe += 15 + 12;
             }
 
-            if (max > 550)
+            if (hoehe > 550)
             {
-                StartlistePanel.Height = max;
+                StartlistePanel.Height = hoehe;
             }
 
             // This flag turns on automatic saving in flugPunkteGeaendert. The buttons are enabled
@@ -521,11 +521,10 @@ namespace Auswertung2019
 
         private void ergebnislisteSchreiben()
         {
-            // posX is increased alongside posY but is never used as a horizontal offset. It only
-            // builds up a height for the panel.
+            // hoehe grows alongside posY and builds up the height of the panel.
             int posY = 75;
             int i;
-            double posX = 75;
+            double hoehe = 75;
 
             // The totals must be calculated before they are normalised, and both must be done
             // before sorting, so that the ranking uses the current scores.
@@ -564,83 +563,83 @@ namespace Auswertung2019
             // pixels lower.
             if (TnF4Csorted.Count != 0)
             {
-                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4C", posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4C", hoehe, posY);
                 posY = posY + 53;
-                posX = posX + 91;
+                hoehe = hoehe + 91;
             }
             // Places are numbered from 1 again in each class.
             i = 1; // damit die Platzierungen beginnend von 1 an durch nummeriert werden
 
             foreach (var item in TnF4Csorted)
             {
-                ergebnislisteZeileSchreiben(item, i, posX, posY);
+                ergebnislisteZeileSchreiben(item, i, hoehe, posY);
                 i++;
                 posY += 15;
-                posX += 27;
+                hoehe += 27;
             }
 
             // A 15 pixel gap is left between classes, even when a class is empty.
             posY += 15;
-            posX += 15;
+            hoehe += 15;
 
             if (TnF4Gsorted.Count != 0)
             {
-                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4G", posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4G", hoehe, posY);
                 posY = posY + 53;
-                posX = posX + 91;
+                hoehe = hoehe + 91;
             }
             i = 1;
             foreach (var item in TnF4Gsorted)
             {
-                ergebnislisteZeileSchreiben(item, i, posX, posY);
+                ergebnislisteZeileSchreiben(item, i, hoehe, posY);
                 i++;
                 posY += 15;
-                posX += 27;
+                hoehe += 27;
             }
 
             posY += 15;
-            posX += 15;
+            hoehe += 15;
 
             if (TnF4Hsorted.Count != 0)
             {
-                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4H", posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse F4H", hoehe, posY);
                 posY = posY + 53;
-                posX = posX + 91;
+                hoehe = hoehe + 91;
             }
             i = 1;
             foreach (var item in TnF4Hsorted)
             {
-                ergebnislisteZeileSchreiben(item, i, posX, posY);
+                ergebnislisteZeileSchreiben(item, i, hoehe, posY);
                 i++;
                 posY += 15;
-                posX += 27;
+                hoehe += 27;
             }
 
             posY += 15;
-            posX += 15;
+            hoehe += 15;
 
             if (TnEinsteigersorted.Count != 0)
             {
-                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse Einsteiger", posX, posY);
+                ergebnislisteUeberschriftSchreiben("Ergebnisse der Klasse Einsteiger", hoehe, posY);
                 posY = posY + 53;
-                posX = posX + 91;
+                hoehe = hoehe + 91;
             }
             i = 1;
             foreach (var item in TnEinsteigersorted)
             {
-                ergebnislisteZeileSchreiben(item, i, posX, posY);
+                ergebnislisteZeileSchreiben(item, i, hoehe, posY);
                 i++;
                 posY += 15;
-                posX += 27;
+                hoehe += 27;
             }
 
-            // The panel height comes from posX, which grows by 27 for each entrant, 91 for each
+            // The panel height comes from hoehe, which grows by 27 for each entrant, 91 for each
             // heading and 15 for each class gap. For example, one F4C heading, two entrants and
             // four gaps give 75 + 91 + 54 + 60 = 280. The height is set only above 550, so a short
             // list keeps the panel's existing height.
-            if (posX > 550)
+            if (hoehe > 550)
             {
-                AuswertungPanel.Height = posX;
+                AuswertungPanel.Height = hoehe;
             }
         }
 

@@ -184,7 +184,7 @@ namespace Auswertung2019
             // as well.
             if (punkteTeilwettbewerb1)
             {
-                bau1Teilwettwerb.Visibility = Visibility.Visible;
+                bau1Teilwettbewerb.Visibility = Visibility.Visible;
                 foreach (TextBlock text in bauF4CTxtBlck)
                 {
                     text.Visibility = Visibility.Hidden;
@@ -226,7 +226,7 @@ namespace Auswertung2019
                 {
                     box.Visibility = Visibility.Hidden;
                 }
-                bau1Teilwettwerb.Visibility = Visibility.Hidden;
+                bau1Teilwettbewerb.Visibility = Visibility.Hidden;
                 PunkteSpeichernAutomatisch.Visibility = Visibility.Hidden;
                 Punktrichter1.Visibility = Visibility.Hidden;
                 Punktrichter2.Visibility = Visibility.Hidden;
@@ -255,7 +255,7 @@ namespace Auswertung2019
                 // The class 2 and default branches leave PunkteSpeichernAutomatisch and the
                 // Punktrichter labels untouched. They only become visible again if other code
                 // shows them after an earlier call hid them.
-                bau1Teilwettwerb.Visibility = Visibility.Hidden;
+                bau1Teilwettbewerb.Visibility = Visibility.Hidden;
                 bauEinsteiger.Visibility = Visibility.Hidden;
                 return;
             }
@@ -277,7 +277,7 @@ namespace Auswertung2019
                 {
                     box.Visibility = Visibility.Hidden;
                 }
-                bau1Teilwettwerb.Visibility = Visibility.Hidden;
+                bau1Teilwettbewerb.Visibility = Visibility.Hidden;
                 bauEinsteiger.Visibility = Visibility.Hidden;
                 return;
             }
@@ -291,9 +291,9 @@ namespace Auswertung2019
             double[,] punkteFlugFig = getFlugPunkteVonTextBoxInArray();
             // Element 0 is the class index (0 F4C, 1 F4G, 2 F4H, 3 Einsteiger, as the switches use
             // it) and element 1 the competitor's position inside that class list.
-            int[] klasse_Index = getKlasseUndTeilnehmerindex(itemCmbBx);
-            int index = klasse_Index[1];
-            int klasse = klasse_Index[0];
+            int[] klasseUndIndex = getKlasseUndTeilnehmerindex(itemCmbBx);
+            int index = klasseUndIndex[1];
+            int klasse = klasseUndIndex[0];
             // Art 0 to 2 store the flight scores from fp1 to fp3 unchanged for any class. Art 3
             // reads construction scores instead, and any other value saves nothing.
             switch (art)
@@ -361,8 +361,8 @@ namespace Auswertung2019
                     // text, e.g. an entry ending in "(F4C)" yields "4C)". Any change to how
                     // competitor entries are labelled must keep these endings or nothing is read
                     // here.
-                    var cmbBoxItem = Convert.ToString(eingabeTn.SelectedItem).Substring(Convert.ToString(eingabeTn.SelectedItem).Length - 3);
-                    switch (cmbBoxItem)
+                    var klassenEndung = Convert.ToString(eingabeTn.SelectedItem).Substring(Convert.ToString(eingabeTn.SelectedItem).Length - 3);
+                    switch (klassenEndung)
                     {
                         case "4C)":
                             for(int nr = 0; nr < 13; nr++)

@@ -305,8 +305,8 @@ namespace Auswertung2019
                     Baueingabe.Visibility = Visibility.Visible;
 
                     if (eingabeTn.SelectedItem == null) break;
-                    int[] k_und_i = getKlasseUndTeilnehmerindex(Convert.ToString(eingabeTn.SelectedItem));
-                    Teilnehmer teilnehmer = w.getTeilnehmer(k_und_i[0], k_und_i[1]);
+                    int[] klasseUndIndex = getKlasseUndTeilnehmerindex(Convert.ToString(eingabeTn.SelectedItem));
+                    Teilnehmer teilnehmer = w.getTeilnehmer(klasseUndIndex[0], klasseUndIndex[1]);
 
                     switch (Convert.ToString(eingabeTn.SelectedItem).Substring(Convert.ToString(eingabeTn.SelectedItem).Length - 3))
                     {
